@@ -15,14 +15,14 @@ namespace UnityEngine
         public static Vector2 zero => new Vector2(0, 0);
         public float magnitude => MathF.Sqrt(x * x + y * y);
         public static Vector2 operator *(Vector2 v, float f) => new Vector2(v.x * f, v.y * f);
-        public override string ToString() => $"({x}, {y})";
+        public override string ToString() => $"({x:0.###}, {y:0.###})";
     }
 
     public struct Vector3
     {
         public float x, y, z;
         public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-        public override string ToString() => $"({x}, {y}, {z})";
+        public override string ToString() => $"({x:0.###}, {y:0.###}, {z:0.###})";
     }
 
     public static class Mathf
