@@ -2,10 +2,7 @@ using System;
 using System.Linq;
 using UnityEngine;
 
-/// <summary>
-/// Does the engine's part: builds the table scene as the editor would hold it, then reads commands for the
-/// mouse and for contacts from standard input, one a line.
-/// </summary>
+// Does the engine's part: builds the table scene as the editor would hold it, then reads commands.
 public static class Example
 {
     public static void BuildTable()
@@ -70,12 +67,12 @@ public static class Example
 
     public static GameObject Find(string name) => Engine.Objects.First(o => o.name == name);
 
-    /// <summary>The left button pressed at one screen point for a frame, released at another.</summary>
-    public static void Drag(float x1, float y1, float x2, float y2)
+    // The left button pressed at one screen point for a frame, released at another.
+    static void Drag(float x1, float y1, float x2, float y2)
     {
-        Engine.Press(x1, y1);
+        Engine.Pointer(x1, y1, true);
         Engine.Frame();
-        Engine.Release(x2, y2);
+        Engine.Pointer(x2, y2, false);
     }
 
     static void Main()
@@ -85,23 +82,22 @@ public static class Example
         string line;
         while (!Application.quitRequested && (line = Console.ReadLine()) != null)
         {
-            var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
             try
             {
-                Run(words);
+                Run(line);
+                Console.WriteLine(Status());
             }
             catch (Exception e) when (e is IndexOutOfRangeException or FormatException or InvalidOperationException)
             {
                 Console.WriteLine($"unknown command: {line}");
-                continue;
             }
-            Engine.Frame();
-            Console.WriteLine(Status());
         }
     }
 
-    static void Run(string[] words)
+    // Runs one command, then one more frame.
+    public static void Run(string line)
     {
+        var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         float At(int i) => float.Parse(words[i]);
         switch (words[0])
         {
@@ -113,18 +109,19 @@ public static class Example
             case "wait": for (int n = int.Parse(words[1]); n > 0; n--) Engine.Frame(); break;
             default: throw new FormatException();
         }
+        Engine.Frame();
     }
 
     static string Status()
     {
         var cueBall = Find("CueBall");
         var body = cueBall.GetComponent<Rigidbody2D>();
-        bool cueShown = cueBall.activeSelf && cueBall.GetComponent<SpriteRenderer>().enabled;
+        string Shown(bool shown) => shown ? "shown" : "hidden";
         var moving = Engine.Objects.Where(o => o.GetComponent<BallController>()?.isMoving == true).Select(o => o.name);
         return $"balls {Find("Table").GetComponent<BallsCounting>().numberOfBalls}" +
-            $" | cue ball {(cueShown ? "shown" : "hidden")} at {cueBall.transform.position} velocity {body.velocity}" +
-            $" | moving: {string.Join(' ', moving)}" +
-            $" | menu {(Find("Menu").activeSelf ? "shown" : "hidden")}, end menu {(Find("EndMenu").activeSelf ? "shown" : "hidden")}" +
+            $" | cue ball {Shown(cueBall.activeSelf && cueBall.GetComponent<SpriteRenderer>().enabled)}" +
+            $" at {cueBall.transform.position} velocity {body.velocity} | moving: {string.Join(' ', moving)}" +
+            $" | menu {Shown(Find("Menu").activeSelf)}, end menu {Shown(Find("EndMenu").activeSelf)}" +
             $" | cursor {(Cursor.texture == null ? "default" : "cue")}";
     }
 }

@@ -1,6 +1,5 @@
-// A plain stand-in for the Unity engine, not Unity: only the members that src/ calls, and the engine's part
-// that the host (example/) drives through Engine: objects, frames, the pointer, contacts and scene loads.
-// It draws nothing, plays no sound and detects no collisions: the host reports each contact.
+// A plain stand-in for the Unity engine, not Unity: the members that src/ calls, and through Engine the
+// engine's part that the host drives. It draws nothing, plays no sound and detects no collisions.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -53,7 +52,7 @@ namespace UnityEngine
 
     public class GameObject
     {
-        internal readonly List<Component> components = new List<Component>();
+        internal readonly List<Component> components = new();
         public string name, tag = "Untagged";
         public bool activeSelf { get; private set; } = true;
         public readonly Transform transform = new Transform();
@@ -131,8 +130,7 @@ namespace UnityEngine
 
     public class Texture2D
     {
-        public int width { get; }
-        public int height { get; }
+        public readonly int width, height;
         public Texture2D(int width, int height) { this.width = width; this.height = height; }
     }
 
@@ -151,12 +149,12 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public const float PixelsPerUnit = 100, ScreenWidth = 800, ScreenHeight = 600;
+        const float PixelsPerUnit = 100, CentreX = 400, CentreY = 300; // an 800 x 600 screen
 
         public static Camera main => Engine.Objects.Select(o => o.GetComponent<Camera>()).FirstOrDefault(c => c != null);
 
         public Vector3 ScreenToWorldPoint(Vector3 position) => new Vector3(
-            (position.x - ScreenWidth / 2) / PixelsPerUnit, (position.y - ScreenHeight / 2) / PixelsPerUnit, position.z);
+            (position.x - CentreX) / PixelsPerUnit, (position.y - CentreY) / PixelsPerUnit, position.z);
     }
 
     public static class Input
@@ -167,16 +165,16 @@ namespace UnityEngine
         public static bool GetMouseButtonUp(int button) => button == 0 && released;
     }
 
-    /// <summary>The host's side of the stand-in: what the engine itself does between the scripts.</summary>
+    // The host's side: what the engine itself does around the scripts.
     public static class Engine
     {
         const float Step = 0.02f, Drag = 5, RestSpeed = 0.05f;
 
-        public static readonly List<GameObject> Objects = new List<GameObject>();
-        public static readonly Dictionary<int, Action> Scenes = new Dictionary<int, Action>();
+        public static readonly List<GameObject> Objects = new();
+        public static readonly Dictionary<int, Action> Scenes = new();
         internal static int activeScene, pendingScene = -1;
 
-        /// <summary>Drops every object and builds the scene registered under this build index.</summary>
+        // Drops every object and builds the scene registered under this build index.
         public static void Load(int buildIndex)
         {
             Objects.Clear();
@@ -184,16 +182,12 @@ namespace UnityEngine
             Scenes[buildIndex]();
         }
 
-        public static void Press(float x, float y)
+        // The pointer at a screen point, with button 0 pressed or released for one frame.
+        public static void Pointer(float x, float y, bool press)
         {
             Input.mousePosition = new Vector3(x, y, 0);
-            Input.pressed = true;
-        }
-
-        public static void Release(float x, float y)
-        {
-            Input.mousePosition = new Vector3(x, y, 0);
-            Input.released = true;
+            Input.pressed = press;
+            Input.released = !press;
         }
 
         public static void Frame()
@@ -218,7 +212,7 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Reports that two objects touch; a head-on hit of equal masses where both have a body.</summary>
+        // Two objects touch: a head-on hit of equal masses where both have a body.
         public static void Touch(GameObject a, GameObject b)
         {
             if (!Touchable(a) || !Touchable(b))
@@ -226,10 +220,14 @@ namespace UnityEngine
             Rigidbody2D bodyA = a.GetComponent<Rigidbody2D>(), bodyB = b.GetComponent<Rigidbody2D>();
             if (bodyA != null && bodyB != null)
                 (bodyA.velocity, bodyB.velocity) = (bodyB.velocity, bodyA.velocity);
-            foreach (var script in a.components.OfType<MonoBehaviour>())
-                Send(script, "OnCollisionEnter2D", new Collision2D { gameObject = b });
-            foreach (var script in b.components.OfType<MonoBehaviour>())
-                Send(script, "OnCollisionEnter2D", new Collision2D { gameObject = a });
+            Collide(a, b);
+            Collide(b, a);
+        }
+
+        static void Collide(GameObject o, GameObject other)
+        {
+            foreach (var script in o.components.OfType<MonoBehaviour>())
+                Send(script, "OnCollisionEnter2D", new Collision2D { gameObject = other });
         }
 
         static bool Touchable(GameObject o) => o.activeSelf && o.GetComponent<CircleCollider2D>()?.enabled == true;
