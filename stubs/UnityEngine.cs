@@ -106,9 +106,8 @@ namespace UnityEngine
     public class Rigidbody2D : Component
     {
         public Vector2 velocity;
-        public float mass = 1;
-        public void AddForce(Vector2 force, ForceMode2D mode) =>
-            velocity = new Vector2(velocity.x + force.x / mass, velocity.y + force.y / mass);
+        // Every body has unit mass.
+        public void AddForce(Vector2 force, ForceMode2D mode) => velocity = new Vector2(velocity.x + force.x, velocity.y + force.y);
     }
 
     public class AudioSource : Behaviour
